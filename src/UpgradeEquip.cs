@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class UpgradeEquip : MonoBehaviour
+{
+    public Transform EquipmentPrefab;
+
+    void Upgrade()
+    {
+        var equip = (Transform)Instantiate(EquipmentPrefab);
+        // Kept across scene loads because the upgrade is picked between levels.
+        DontDestroyOnLoad(equip);
+        CombatLib.Player.GetComponent<Inventory>().AddEquipment(equip);
+    }
+
+}
