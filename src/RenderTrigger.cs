@@ -10,7 +10,7 @@ public class RenderTrigger
     float triggerTime;
     bool triggered = false;
 
-    public RenderTrigger(FireTrigger fireTriggerAt, float triggerAt) 
+    public RenderTrigger(FireTrigger fireTriggerAt, float triggerAt = 1f) 
     { 
         fireTrigger = fireTriggerAt; 
         triggerTime = triggerAt;
