@@ -285,12 +285,18 @@ public static class Prefabs
         return goal;
     }
 
+    /// <summary>
+    /// A thing lying in a cell; with a type, one that is picked up on touch.
+    /// </summary>
     static Transform Pickup(string name, string type, string description)
     {
         var pickup = Prefab(name);
-        var touch = pickup.gameObject.AddComponent<TouchPickup>();
-        touch.PickupType = type;
-        touch.OnPickupFXPrefab = ((GameObject)Resources.Load("PickupFX")).transform;
+        if (type != null)
+        {
+            var touch = pickup.gameObject.AddComponent<TouchPickup>();
+            touch.PickupType = type;
+            touch.OnPickupFXPrefab = ((GameObject)Resources.Load("PickupFX")).transform;
+        }
         pickup.gameObject.AddComponent<CellContents>();
         var describable = pickup.gameObject.AddComponent<Describable>();
         describable.Description = description;
