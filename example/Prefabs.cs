@@ -192,12 +192,12 @@ public static class Prefabs
 
         Lurker = Prefab("Lurker");
         Unit(Lurker.gameObject, 2, "EnemyHurt", "EnemyDeath", "A lurker. It burrows until it sees you or energy.");
+        Lurker.gameObject.AddComponent<Animatable>().Animations = new List<AnimationCycle> { Cycle("Idle", 1), Cycle("Burrow", 1) };
         Lurker.gameObject.AddComponent<LurkerBurrow>();
         Lurker.gameObject.AddComponent<GoalMoveByValue>().MoveDistance = 1;
         Lurker.gameObject.AddComponent<ValueEnergy>();
         Lurker.gameObject.AddComponent<EatEnergyToEvolve>();
         Lurker.gameObject.AddComponent<EvolveGrow>();
-        Lurker.gameObject.AddComponent<Animatable>().Animations = new List<AnimationCycle> { Cycle("Idle", 1), Cycle("Burrow", 1) };
 
         Wizard = Prefab("Wizard");
         Unit(Wizard.gameObject, 2, "EnemyHurt", "EnemyDeath", "A wizard. It winds up, then shoots.");

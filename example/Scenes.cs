@@ -17,7 +17,7 @@ public static class Scenes
     };
 
     /// <summary>
-    /// What each level holds, by cell: Level1 and Level3 share a layout.
+    /// What each level holds, by cell: odd levels share one layout, even levels the other.
     /// </summary>
     static (Transform, int, int)[] Layout(int depth)
     {
@@ -45,7 +45,7 @@ public static class Scenes
         playerWave = Spawner(Engine.CreatePrefab("PlayerWave"), Prefabs.Player, 0, 1).transform;
 
         Engine.RegisterScene("LevelScreen", LevelScreen);
-        for (int n = 1; n <= 3; n++)
+        for (int n = 1; n <= 9; n++)
         {
             int depth = n;
             Engine.RegisterScene("Level" + n, () => Level(depth));
