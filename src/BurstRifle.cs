@@ -87,6 +87,7 @@ public class BurstRifle : MonoBehaviour
     public void OnLevelWasLoaded()
     {
         loaded = true;
+        GetComponent<WeaponUIDetails>().Cost = "Infinite Ammo";
     }
 
 }
