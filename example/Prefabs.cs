@@ -237,7 +237,10 @@ public static class Prefabs
         return Engine.CreatePrefab(name).transform;
     }
 
-    static GameObject Child(GameObject parent, string name)
+    /// <summary>
+    /// A new object under the parent.
+    /// </summary>
+    public static GameObject Child(GameObject parent, string name)
     {
         var child = new GameObject(name);
         child.transform.parent = parent.transform;

@@ -61,9 +61,9 @@ public static class Scenes
         var controller = new GameObject("GameController");
         controller.AddComponent<GameController>().PlayerPrefab = Prefabs.Player;
         new GameObject("UpgradeLibrary").AddComponent<UpgradeLibrary>().Offers = new List<UpgradeOffer>(Prefabs.Offers);
-        var sounds = Child(controller, "RenderSounds").AddComponent<RenderSounds>();
+        var sounds = Prefabs.Child(controller, "RenderSounds").AddComponent<RenderSounds>();
         sounds.Sounds = SoundNames.Select(n => new SoundEntry { Name = n, Sounds = new List<AudioClip> { new AudioClip { name = n } } }).ToList();
-        Child(controller, "Main Camera").AddComponent<Camera>();
+        Prefabs.Child(controller, "Main Camera").AddComponent<Camera>();
     }
 
     static void LevelScreen()
@@ -93,7 +93,7 @@ public static class Scenes
         var info = new GameObject("CellInfo");
         var cellInfo = info.AddComponent<CellInfo>();
         cellInfo.ActorLabel = Label(info, "CellLabel");
-        cellInfo.CellHighlight = Child(info, "Highlight").transform;
+        cellInfo.CellHighlight = Prefabs.Child(info, "Highlight").transform;
 
         foreach (var type in new[] { HudPip.PipTypes.Health, HudPip.PipTypes.Energy })
         {
@@ -119,7 +119,7 @@ public static class Scenes
         preview.WeaponTitle = Label(preview.gameObject, "WeaponTitle");
         preview.WeaponCost = Label(preview.gameObject, "WeaponCost");
         preview.WeaponLongDesc = Label(preview.gameObject, "WeaponLongDesc");
-        preview.WeaponImage = Child(preview.gameObject, "WeaponImage").AddComponent<Image>();
+        preview.WeaponImage = Prefabs.Child(preview.gameObject, "WeaponImage").AddComponent<Image>();
 
         var hint = new GameObject("Level1Hint");
         hint.AddComponent<SpriteRenderer>().sprite = Prefabs.Art("Move with I O L K J U, bump with Q W E A S D");
@@ -141,15 +141,8 @@ public static class Scenes
         return spawner;
     }
 
-    static GameObject Child(GameObject parent, string name)
-    {
-        var child = new GameObject(name);
-        child.transform.parent = parent.transform;
-        return child;
-    }
-
     static Text Label(GameObject parent, string name)
     {
-        return (parent == null ? new GameObject(name) : Child(parent, name)).AddComponent<Text>();
+        return (parent == null ? new GameObject(name) : Prefabs.Child(parent, name)).AddComponent<Text>();
     }
 }
