@@ -53,10 +53,13 @@ public static class Host
             var target = GameObject.Find(words[1]);
             if (target == null)
                 return Refuse("No object named " + words[1] + ".");
+            object value = null;
+            if (words.Length == 4 && !TryArgument(target, words[2], words[3], out value))
+                return Refuse(words[2] + " can't take " + words[3] + ".");
             if (words.Length == 3)
                 target.SendMessage(words[2]);
             else
-                target.SendMessage(words[2], Argument(target, words[2], words[3]));
+                target.SendMessage(words[2], value);
         }
         else if (words[0] == "frames" && words.Length == 2 && int.TryParse(words[1], out n))
         {
@@ -77,16 +80,26 @@ public static class Host
     }
 
     /// <summary>
-    /// The typed value as the receiving method takes it, as a toggle or slider would pass it.
+    /// The typed value as the receiving method takes it, as a toggle or slider would pass it;
+    /// false for one it can't take.
     /// </summary>
-    static object Argument(GameObject target, string method, string value)
+    static bool TryArgument(GameObject target, string method, string text, out object value)
     {
         var parameter = target.GetComponents<MonoBehaviour>()
             .Select(b => b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             .Where(m => m != null && m.GetParameters().Length == 1)
             .Select(m => m.GetParameters()[0].ParameterType)
             .FirstOrDefault();
-        return parameter == null ? value : Convert.ChangeType(value, parameter, CultureInfo.InvariantCulture);
+        try
+        {
+            value = parameter == null ? text : Convert.ChangeType(text, parameter, CultureInfo.InvariantCulture);
+            return true;
+        }
+        catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
+        {
+            value = null;
+            return false;
+        }
     }
 
     /// <summary>
@@ -126,7 +139,11 @@ public static class Host
                 continue;
             var line = "  " + p + ":";
             if (cell.HasActor())
-                line += " " + cell.Actor.name + " at " + cell.Actor.Location + " HP " + cell.Actor.HitPoints + "/" + cell.Actor.MaxHitPoints;
+            {
+                var sprite = cell.Actor.GetComponent<SpriteRenderer>().sprite;
+                line += " " + cell.Actor.name + " at " + cell.Actor.Location + " HP " + cell.Actor.HitPoints + "/" + cell.Actor.MaxHitPoints
+                    + " showing " + (sprite == null ? "nothing" : sprite.name) + " facing " + (Mathf.RoundToInt(cell.Actor.transform.eulerAngles.z) % 360 + 360) % 360;
+            }
             if (cell.HasContents())
                 line += " lying here: " + string.Join(", ", cell.GetContents().Where(c => c != null).Select(c => c.name));
             w.WriteLine(line);

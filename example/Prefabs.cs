@@ -15,6 +15,11 @@ public static class Prefabs
     public static Transform PlasmaPistol, SpikedKnuckles;
     public static List<UpgradeOffer> Offers;
 
+    /// <summary>
+    /// The deepest level, the last depth the open-ended offers reach.
+    /// </summary>
+    public const int Deepest = 9999;
+
     public static void Make()
     {
         foreach (var effect in new[] { "SmokeTrail", "RedSpark", "SmashRed", "SmashYellow", "PickupFX" })
@@ -222,14 +227,19 @@ public static class Prefabs
     {
         Offers = new List<UpgradeOffer>
         {
-            Offer("HealOffer", "Patch Up", "Restores all hit points and 2 energy.", 1, 9999).gameObject.AddComponent<UpgradeHeal>().GetComponent<UpgradeOffer>(),
-            Offer("EnergyOffer", "Bigger Battery", "One more energy, now and at most.", 1, 9999).gameObject.AddComponent<UpgradeEnergyMax>().GetComponent<UpgradeOffer>(),
+            Offer("HealOffer", "Patch Up", "Restores all hit points and 2 energy.", 1, Deepest).gameObject.AddComponent<UpgradeHeal>().GetComponent<UpgradeOffer>(),
+            Offer("EnergyOffer", "Bigger Battery", "One more energy, now and at most.", 1, Deepest).gameObject.AddComponent<UpgradeEnergyMax>().GetComponent<UpgradeOffer>(),
             Offer("KnucklesOffer", "Spiked Knuckles", "Bumping an enemy may hit for 2.", 1, 1).gameObject.AddComponent<UpgradeItem>().GetComponent<UpgradeOffer>(),
-            Offer("PlasmaOffer", "Plasma Pistol", "A pistol that shoots for one energy (key 5).", 2, 9999).gameObject.AddComponent<UpgradeEquip>().GetComponent<UpgradeOffer>(),
-            Offer("MedkitOffer", "Medkit", "Restores all hit points and 2 energy.", 3, 9999).gameObject.AddComponent<UpgradeHeal>().GetComponent<UpgradeOffer>(),
+            Offer("PlasmaOffer", "Plasma Pistol", "A pistol that shoots for one energy (key 5).", 2, Deepest).gameObject.AddComponent<UpgradeEquip>().GetComponent<UpgradeOffer>(),
+            Offer("MedkitOffer", "Medkit", "Restores all hit points and 2 energy.", 3, Deepest).gameObject.AddComponent<UpgradeHeal>().GetComponent<UpgradeOffer>(),
         };
         Offers[2].GetComponent<UpgradeItem>().ItemPrefab = SpikedKnuckles;
         Offers[3].GetComponent<UpgradeEquip>().EquipmentPrefab = PlasmaPistol;
+        // A pick removes one entry, so the open-ended offers stand in the list often enough that
+        // three of them are left on every level screen down to the deepest level.
+        var openEnded = new[] { Offers[0], Offers[1], Offers[3], Offers[4] };
+        for (int i = 1; i < Deepest / 2; i++)
+            Offers.AddRange(openEnded);
     }
 
     static Transform Prefab(string name)

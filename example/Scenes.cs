@@ -45,7 +45,7 @@ public static class Scenes
         playerWave = Spawner(Engine.CreatePrefab("PlayerWave"), Prefabs.Player, 0, 1).transform;
 
         Engine.RegisterScene("LevelScreen", LevelScreen);
-        for (int n = 1; n <= 9; n++)
+        for (int n = 1; n <= Prefabs.Deepest; n++)
         {
             int depth = n;
             Engine.RegisterScene("Level" + n, () => Level(depth));

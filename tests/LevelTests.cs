@@ -62,11 +62,12 @@ public class LevelTests
         Assert.Equal(new[] { "Bigger Battery", "Patch Up", "Plasma Pistol" }, Shown());
 
         Game.Do("send " + Button("Bigger Battery") + " OnClick", "send GameController Descend");
-        Assert.Equal(new[] { "Medkit", "Patch Up", "Plasma Pistol" }, Shown());
+        Assert.Equal(Prefabs.Offers.Count - 1, UpgradeLibrary.instance.Offers.Count);
+        Assert.Contains("Medkit", Shown());
 
         Game.Do("send GameController LoseGame");
         Assert.Equal(new[] { "Bigger Battery", "Patch Up", "Spiked Knuckles" }, Shown());
-        Assert.Equal(5, UpgradeLibrary.instance.Offers.Count);
+        Assert.Equal(Prefabs.Offers.Count, UpgradeLibrary.instance.Offers.Count);
     }
 
     [Fact]
