@@ -207,6 +207,7 @@ public static class Prefabs
         Wizard = Prefab("Wizard");
         Unit(Wizard.gameObject, 2, "EnemyHurt", "EnemyDeath", "A wizard. It winds up, then shoots.");
         Hunter(Wizard.gameObject).ShowDebugInfo = true;
+        Wizard.gameObject.AddComponent<Animatable>().Animations = new List<AnimationCycle> { Cycle("Idle", 1), Cycle("WindUp", 1) };
         var shot = Wizard.gameObject.AddComponent<WindUpShot>();
         shot.ImpactPrefab = DrainBolt;
         shot.FireSoundName = "WizardFire";
