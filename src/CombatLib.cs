@@ -30,12 +30,12 @@ public class CombatLib
         return Gamelogic.Grids2.PointyHexPoint.HexNorm(CombatLib.Player.Location.Subtract(point));
     }
     /// <summary>
-    /// The minimum is taken over every point, but only available points are drawn from, so if no
-    /// available point is at that distance the draw gets an empty list.
+    /// The minimum is taken over the available points only; with none available the draw gets an
+    /// empty list.
     /// </summary>
     public static GridPoint2 GetClosestToPlayer(IEnumerable<GridPoint2> points)
     {
-        int closest = points.Min(p => GetDistanceToPlayer(p));
+        int? closest = points.Where(p => GameMap.Available(p)).Min(p => (int?)GetDistanceToPlayer(p));
 
         List<GridPoint2> pointsClosestToPlayer = points.Where(p => GameMap.Available(p)).Where(p => GetDistanceToPlayer(p) == closest).ToList();
         return pointsClosestToPlayer.DrawFromAtRandom();
@@ -146,7 +146,7 @@ public class CombatLib
     {
         GridPoint2 dist = to - from;
         // Stored relative to the origin so the entry can be reused from other cells.
-        Distance_PointsToCheckCache[dist] = cells.Select(c => GameMap.WorldToGridPoint(c.transform.position) - from).ToList();
+        Distance_PointsToCheckCache[dist] = cells.Where(c => c != null).Select(c => GameMap.WorldToGridPoint(c.transform.position) - from).ToList();
     }
 
 }

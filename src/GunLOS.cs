@@ -30,7 +30,7 @@ public class GunLOS : MonoBehaviour
 
     private void GetAimableCells(List<GridPoint2> aimable)
     {
-        aimable.AddRange(GameMap.instance.Grid.Points.Where(InRange));
+        aimable.AddRange(CombatLib.GetFOV(User).Where(InRange));
     }
 
     private bool InRange(GridPoint2 p)

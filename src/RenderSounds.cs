@@ -31,7 +31,7 @@ public class RenderSounds : MonoBehaviour {
 		if (sound == null)
 			return;
 
-		instance.asrc.PlayOneShot(sound.Sounds.DrawFromAtRandom(), sound.Volume);
+		instance.asrc.PlayOneShot(sound.Sounds.DrawFromAtRandom(), sound.Volume * instance.MasterVolume);
 	}
 
 	void Start () {

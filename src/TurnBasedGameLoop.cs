@@ -110,6 +110,10 @@ public class TurnLoopActorList : ITurnLoopActorList
             AdvanceActor();
         }
         actorList.Remove(actor);
+        if (actorList.Count == 0)
+        {
+            nextActorToGo = null;
+        }
     }
 
     public bool StartsNewTurn(TurnActor actor)

@@ -21,6 +21,13 @@ public class HelperTests
         Assert.DoesNotContain(P(0, 3), fov);
         Assert.Equal(30, CombatLib.GetFOV(Game.Cell(3, 2).Actor).Count);
         Assert.Empty(CombatLib.GetFOV(null));
+
+        var stray = new GameObject("Stray");
+        stray.AddComponent<CircleCollider2D>();
+        stray.transform.position = Game.Cell(1, 1).transform.position;
+        ((System.Collections.IDictionary)typeof(CombatLib).GetField("Distance_PointsToCheckCache",
+            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+        Assert.Contains(P(2, 2), CombatLib.GetFOV(Game.Player));
     }
 
     [Fact]
@@ -33,6 +40,7 @@ public class HelperTests
         {
             Assert.Equal(P(1, 1), CombatLib.GetClosestToPlayer(points));
         }
+        Assert.Equal(P(3, 0), CombatLib.GetClosestToPlayer(new[] { P(0, 2), P(3, 0) }));
     }
 
     [Fact]

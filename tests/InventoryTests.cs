@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Gamelogic.Grids2;
 using Xunit;
 
@@ -10,6 +11,10 @@ public class InventoryTests
         var turns = TurnBasedGameLoop.instance.TurnCount;
         Assert.True(Game.Cell(3, 2).IsAimable);
         Assert.False(Game.Cell(0, 3).IsAimable);
+        var aimable = new List<GridPoint2>();
+        Game.Player.GetComponent<Inventory>().SelectedItem.SendMessage("GetAimableCells", aimable);
+        Assert.Contains(new GridPoint2(3, 2), aimable);
+        Assert.DoesNotContain(new GridPoint2(0, 3), aimable);
 
         Game.Do("key Alpha2", "key Alpha6", "hover 1 1");
 

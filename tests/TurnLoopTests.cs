@@ -54,5 +54,11 @@ public class TurnLoopTests
         list.RemoveActor(c);
         Assert.Same(a, list.GetNextActor());
         Assert.Equal(3, list.ActorCount);
+
+        var lone = new TurnLoopActorList();
+        lone.AddActor(p);
+        lone.RemoveActor(p);
+        lone.AddActor(a);
+        Assert.Same(a, lone.GetNextActor());
     }
 }
