@@ -35,7 +35,7 @@ public class ActionAttackKnockback : TurnAction {
 
         if (GameMap.Cell[p].HasActor())
         {
-            KnockbackActor((Actor)GameMap.Cell[p].Actor);
+            KnockbackActor(GameMap.Cell[p].Actor);
         }
     }
 

@@ -64,7 +64,7 @@ public class ActionAttackMelee : TurnAction {
         // follows the lunge in the pipeline.
         AddRender();
 
-        var target = GameMap.Cell[p].Actor as Actor;
+        var target = GameMap.Cell[p].Actor;
 
         if (target != null)
             AttackActor(target);

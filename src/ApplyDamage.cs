@@ -22,6 +22,6 @@ public class ApplyDamage : MonoBehaviour {
         if (!GameMap.Cell[pos].HasActor())
             return;
 
-        ((Actor)GameMap.Cell[pos].Actor).TakeDamage(Amount);
+        GameMap.Cell[pos].Actor.TakeDamage(Amount);
     }
 }

@@ -52,7 +52,7 @@ public class CombatLib
         float y = dir.y;
         // Atan2(x, y) measures from the up axis; negating turns it into Unity's counter-clockwise
         // z rotation, so a target straight right gives -90 degrees.
-        float angle = (float)Mathf.Atan2(x, y) * -180 / Mathf.PI;
+        float angle = Mathf.Atan2(x, y) * -180 / Mathf.PI;
         subject.eulerAngles = new Vector3(0f, 0f, angle);
     }
 
@@ -97,7 +97,7 @@ public class CombatLib
     {
         if (blockPredicate == null)
         {
-            blockPredicate = (GameCell c) => (c.HasActor() && ((Actor)c.Actor).BlocksLineOfSight);
+            blockPredicate = (GameCell c) => (c.HasActor() && c.Actor.BlocksLineOfSight);
         }
 
         foreach (GameCell c in GetCellsToCheck(from, to))

@@ -88,7 +88,7 @@ public class GameController : MonoBehaviour
 
     private void MakePlayer()
     {
-        Player = ((Transform)Instantiate(PlayerPrefab)).GetComponent<Actor>();
+        Player = Instantiate(PlayerPrefab).GetComponent<Actor>();
         DontDestroyOnLoad(Player);
     }
 }

@@ -40,7 +40,7 @@ public class MoveInput : ActionInput
     /// </summary>
     private void MoveIntoActor(Actor actor, GridPoint2 dest)
     {
-        Actor destActor = (Actor)GameMap.Cell[dest].Actor;
+        Actor destActor = GameMap.Cell[dest].Actor;
         if (destActor.IsWall)
         {
             TurnBasedGameLoop.instance.ExecuteActionImmediate(new CodeAction(

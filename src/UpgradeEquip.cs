@@ -6,7 +6,7 @@ public class UpgradeEquip : MonoBehaviour
 
     void Upgrade()
     {
-        var equip = (Transform)Instantiate(EquipmentPrefab);
+        var equip = Instantiate(EquipmentPrefab);
         // Kept across scene loads because the upgrade is picked between levels.
         DontDestroyOnLoad(equip);
         CombatLib.Player.GetComponent<Inventory>().AddEquipment(equip);

@@ -6,7 +6,7 @@ public class UpgradeItem : MonoBehaviour
 
     void Upgrade()
     {
-        var item = (Transform)Instantiate(ItemPrefab);
+        var item = Instantiate(ItemPrefab);
         DontDestroyOnLoad(item);
         // Becoming a child of the player makes the item travel with it.
         item.parent = CombatLib.Player.transform;

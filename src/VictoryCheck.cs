@@ -6,7 +6,7 @@ public class VictoryCheck : MonoBehaviour {
         foreach(GameCell cell in (GameMap.instance.Grid.Cells)){
             if(!cell.HasActor()) continue;
             // One KillToWin actor on any cell blocks descent; an empty grid descends.
-            if(((Actor)cell.Actor).KillToWin) return;
+            if(cell.Actor.KillToWin) return;
         }
         GameController.Instance.Descend();
     }
