@@ -54,10 +54,10 @@ public class ActionExplode : TurnAction
         if (!GameMap.Contains(p))
             return;
 
-        var go = new MessageParamPair<GridPoint2, GridPoint2>(p, p - center);
+        var impactParams = new MessageParamPair<GridPoint2, GridPoint2>(p, p - center);
         GameObject spawned = Object.Instantiate(Resources.Load(smashName)) as GameObject;
         spawned.transform.position = GameMap.Cell[p].transform.position;
-        spawned.SendMessage("ApplyEffect", go);
+        spawned.SendMessage("ApplyEffect", impactParams);
     }
     
     private List<GridPoint2> cells;

@@ -32,8 +32,8 @@ public class ApplyInstantExplosion : MonoBehaviour {
 
         // The offset from the center becomes the push direction; the center cell gets zero and is
         // not moved.
-        var go = new MessageParamPair<GridPoint2, GridPoint2>(p, p - center);
+        var impactParams = new MessageParamPair<GridPoint2, GridPoint2>(p, p - center);
 
-        t.SendMessage("ApplyEffect", go);
+        t.SendMessage("ApplyEffect", impactParams);
     }
 }

@@ -47,8 +47,7 @@ public class GoalMoveByValue : MonoBehaviour
 						   where v.Value == bestValue
 						   select v).ToList();
 		// Ties at the top value are broken at random.
-		var chosenMove = ListHelper.DrawFromAtRandom(betterMoves);
-		return chosenMove;
+		return ListHelper.DrawFromAtRandom(betterMoves);
 	}
 
 	void CreateDebugInfo(List<CellValue> valuedMoves)

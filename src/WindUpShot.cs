@@ -58,8 +58,7 @@ public class WindUpShot : MonoBehaviour
     /// </summary>
     private TurnAction WindUpAction()
     {
-        var a = new ActionWait(10);
-        return a;
+        return new ActionWait(10);
     }
 
     /// <summary>
