@@ -31,11 +31,11 @@ public class LookAtPlayerOrtho : MonoBehaviour
 		if (offset.magnitude == 0)
 			return 0;
 
-		float dy = offset.x;
-		float dx = offset.y;
+		float x = offset.x;
+		float y = offset.y;
 		// x and y are swapped and negated, so the angle runs clockwise from +y. A player straight
 		// right gives Atan2(1,0)=90, then -90, then 270.
-		float angle = Mathf.Atan2(dy, dx) * -180f / Mathf.PI;
+		float angle = Mathf.Atan2(x, y) * -180f / Mathf.PI;
 		return (angle + 360) % 360;
 	}
 }

@@ -88,7 +88,7 @@ public class ProjectilAttackRender : Render
     {
         // Converts radians to degrees for the Z rotation.
         return Mathf.Atan2(endPoint.y - startPoint.y, 
-                           endPoint.x - startPoint.x) * 57.29578f;
+                           endPoint.x - startPoint.x) * Mathf.Rad2Deg;
     }
 
 
