@@ -27,21 +27,21 @@ public class TouchExit : MonoBehaviour
         Debug.Log("Touch exit building render");
         // Queued through the render pipeline so the level change waits for animations already
         // playing.
-        Render ass = new EmptyRender(0.1f, -1f);
-        ass.AddTrigger(new RenderTrigger(delegate
+        Render render = new EmptyRender(0.1f, -1f);
+        render.AddTrigger(new RenderTrigger(delegate
         {
             GameController.Instance.Descend();
         }, 1f));
-        RenderPipeline.Render(ass);
+        RenderPipeline.Render(render);
     }
     private void Warp()
     {
         // Same delay as Descend, but jumps to the level named by WarpOverride.
-        Render ass = new EmptyRender(0.1f, -1f);
-        ass.AddTrigger(new RenderTrigger(delegate
+        Render render = new EmptyRender(0.1f, -1f);
+        render.AddTrigger(new RenderTrigger(delegate
         {
             GameController.Instance.SkipToLevel(WarpOverride);
         }, 1f));
-        RenderPipeline.Render(ass);
+        RenderPipeline.Render(render);
     }
 }

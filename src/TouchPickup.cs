@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class TouchPickup : MonoBehaviour
@@ -22,13 +21,13 @@ public class TouchPickup : MonoBehaviour
         // A TurnsLifetime of -1 keeps the pickup forever.
         if (this.TurnsLifetime != -1 && TurnBasedGameLoop.instance.TurnCount > this.spawnedTurn + this.TurnsLifetime)
         {
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 
     private void Touch(GameObject target)
     {
-        PickupOffer o = new PickupOffer(this.PickupType, base.gameObject);
+        PickupOffer o = new PickupOffer(this.PickupType, gameObject);
         // Receivers are optional; if none sets Taken, the pickup stays in place.
         target.SendMessage("Pickup", o, SendMessageOptions.DontRequireReceiver);
         if (o.Taken)
@@ -41,19 +40,19 @@ public class TouchPickup : MonoBehaviour
     {
         // The effect and the removal go through the render pipeline so they happen in turn with
         // queued animations rather than at once.
-        Render ass = new EmptyRender(0.001f, -1f);
-        ass.AddTrigger(new RenderTrigger(delegate
+        Render render = new EmptyRender(0.001f, -1f);
+        render.AddTrigger(new RenderTrigger(delegate
         {
             if (this.OnPickupFXPrefab != null)
             {
-                UnityEngine.Object.Instantiate(this.OnPickupFXPrefab, base.transform.position, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
+                Instantiate(this.OnPickupFXPrefab, transform.position, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
             }
             this.Destroy();
         }, 0f));
-        RenderPipeline.Render(ass);
+        RenderPipeline.Render(render);
     }
     private void Destroy()
     {
-        UnityEngine.Object.Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }
